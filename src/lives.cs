@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class lives : MonoBehaviour {
+	public Sprite[] tentacle;
+	public SpriteRenderer img;
+	// Use this for initialization
+	void Start () {
+	img=GetComponent<SpriteRenderer>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	// Lives outside 0 to 3 leave the previous sprite in place.
+	switch(cpu.diver_lives){
+	case 0:
+	img.sprite=tentacle[0];
+	break;
+	case 1:
+	img.sprite=tentacle[1];
+	break;
+    case 2:
+	img.sprite=tentacle[2];
+	break;
+	case 3:
+	img.sprite=tentacle[3];
+	break;
+	}
+	}
+}
