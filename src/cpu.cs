@@ -191,6 +191,7 @@ public class cpu : MonoBehaviour {
 				diver_time=0f;stop=false;diverFreez=false;diverTake=0;diver=1;score=0;ten_1=0;ten_2=0;ten_3=0;ten_4=0;
 				ten_1down=1;ten_2down=1;ten_3down=1;ten_4down=1;
 				reset=false;
+				finish.SetActive(false);
 				}
 				}
 	}
