@@ -26,7 +26,8 @@ public class Scene {
 				if (buttons.TryGetValue(Console.ReadKey(true).Key, out string button)) pressed.Add(button);
 			}
 			Engine.Frame(1f / 60, pressed.ToArray());
-			if (scene.Screen() != shown) Console.WriteLine(shown = scene.Screen());
+			string now = scene.Screen();
+			if (now != shown) Console.WriteLine(shown = now);
 			Thread.Sleep(16);
 		}
 	}

@@ -95,7 +95,7 @@ namespace UnityEngine {
 		public static void Frame (float deltaTime, params string[] buttons) {
 			Time.deltaTime = deltaTime;
 			Input.pressed = new HashSet<string>(buttons);
-			foreach (var behaviour in behaviours.ToList()) {
+			foreach (var behaviour in behaviours) {
 				if (!behaviour.gameObject.activeInHierarchy) continue;
 				if (!behaviour.started) { behaviour.started = true; Call(behaviour, "Start"); }
 				Call(behaviour, "Update");
