@@ -99,7 +99,7 @@ public class Scene {
 
 	// One line of what the screen shows.
 	public string Screen () {
-		var shown = renderers.Where(r => r.gameObject.activeInHierarchy && r.sprite != null).Select(r => r.gameObject.name + "=" + r.sprite.name);
+		var shown = renderers.Where(r => r.gameObject.activeInHierarchy).Select(r => r.gameObject.name + "=" + r.sprite.name);
 		var objects = new[] { cpu.finish, cpu.pause, ghost, cpu.resetObj, cpu.octopusObj }.Where(o => o.activeSelf).Select(o => o.name);
 		var menuRows = cpu.pause.activeSelf ? rows.Select(r => "[" + r.text + " " + r.color.a + "]") : new string[0];
 		return string.Join(" ", shown.Concat(objects).Append("zoom=" + camera.orthographicSize).Concat(menuRows));
