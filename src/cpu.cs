@@ -124,7 +124,7 @@ public class cpu : MonoBehaviour {
 	if(resetTimer>=0.3f){cpuMove_delay+=TimeTick; multiple=1.0f; 
 	if(!gameMode){score=highScoreA;} else{score=highScoreB;} 
 	diver_lives=3; octopusObj.SetActive(true); resetObj.SetActive(false); }
-	else{resetObj.SetActive(true); octopusObj.SetActive(false);
+	else{resetObj.SetActive(true); octopusObj.SetActive(false); multiple=1.0f;
 	score=-1;diver_lives=0;diver=0;ten_1=0;ten_2=0;ten_3=0;ten_4=0;
 	ten_1down=1;ten_2down=1;ten_3down=1;ten_4down=1;
 	ten_1_time=0;ten_2_time=0;ten_3_time=0;ten_4_time=0;}
@@ -183,7 +183,7 @@ public class cpu : MonoBehaviour {
 		else{pause.SetActive(true);stop=true;}
 		if(diver_lives<=0 || score==999){
 		audio1.Stop();
-		finish.SetActive(false);reset=true;diverTake=0;diver=1;diver_time=0;}
+		finish.SetActive(false);reset=true;resetTimer=0f;diverTake=0;diver=1;diver_time=0;}
 		}
 		else{
 			// The 0.4 s wait keeps the start press that entered reset from also starting a game.
@@ -216,7 +216,7 @@ public class cpu : MonoBehaviour {
 	diver--;if(diver==0){diver=1;	}
   }
 	// Diver Jump Check
-	if(diver==7 || diverTake==1){diver_time+=TimeTick;diverTake=1;
+	if((diver==7 || diverTake==1)&!stop){diver_time+=TimeTick;diverTake=1;
 	if(diver_time>=0.1f*diver_speed){diver=6;}
 	if(diver_time>=0.2f*diver_speed){diver=16;}
 	if(diver_time>=0.3f*diver_speed){diver=13;
@@ -224,7 +224,7 @@ public class cpu : MonoBehaviour {
 	 if(score==200 || score==500){diver_lives=3;}
 	 diverTake=0;stop=false;diverFreez=false;diver_time=0f;}	
 	}
-	if(diver==14 || diverTake==2){diver_time+=TimeTick;diverTake=2;
+	if((diver==14 || diverTake==2)&!stop){diver_time+=TimeTick;diverTake=2;
 	if(diver_time>=0.1f*diver_speed){diver=13;}
 	if(diver_time>=0.2f*diver_speed){diver=16;}
 	if(diver_time>=0.3f*diver_speed){diver=13;

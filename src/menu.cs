@@ -57,7 +57,7 @@ public class menu : MonoBehaviour {
 		}
 	}
 	// Change value
-	if((Input.GetButtonDown("left")==b) && (menuPos==0) & (!(cpu.overclock==1))){cpu.overclock-=0.01f;}
+	if((Input.GetButtonDown("left")==b) && (menuPos==0) & (cpu.overclock>1.005f)){cpu.overclock-=0.01f;}
 	if((Input.GetButtonDown("o")==b)    && (menuPos==0)){cpu.overclock+=0.01f;}
 	}
 }

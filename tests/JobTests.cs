@@ -104,7 +104,7 @@ public class JobTests {
 		Press("o");
 		Assert.Equal("18", Shown("diver"));
 		Press("start");
-		Run(0.1f);
+		Run(0.4f);
 		Assert.True(cpu.reset && scene.cpu.octopusObj.activeSelf);
 		StartProgram();
 		Run(0.4f);
@@ -123,8 +123,8 @@ public class JobTests {
 		Assert.Equal(("1", "999"), (Shown("finish"), Score()));
 		Assert.Equal(999, PlayerPrefs.GetInt("HScoreA", 0));
 		Press("start");
-		Run(0.1f);
-		Assert.True(cpu.reset);
+		Run(0.5f);
+		Assert.True(cpu.reset && scene.cpu.octopusObj.activeSelf);
 		Press("start");
 		Run(0.1f);
 		Assert.Equal("blankblank0", Score());
@@ -144,6 +144,15 @@ public class JobTests {
 		Press("start", "o");
 		Assert.False(scene.cpu.pause.activeSelf);
 		Assert.Equal(2, cpu.diver);
+		// A jump paused midway waits for the pause to end.
+		StartProgram();
+		Play();
+		Press("o", "o", "o", "o", "o", "o", "start");
+		Run(0.5f);
+		Assert.Equal(("blankblank0", true), (Score(), cpu.stop));
+		Press("start");
+		Run(0.35f);
+		Assert.Equal("blankblank1", Score());
 	}
 
 	[Fact]
@@ -155,6 +164,9 @@ public class JobTests {
 		Assert.Equal("OVERCLOCK            1.01 X", scene.rows[0].text);
 		Press("left", "left");
 		Assert.Equal(1f, cpu.overclock);
+		Press(Enumerable.Repeat("o", 301).ToArray());
+		Press(Enumerable.Repeat("left", 310).ToArray());
+		Assert.InRange(cpu.overclock, 0.995f, 1.005f);
 		Press("down", "o");
 		Assert.Equal((0.7f, "GHOST                ON"), (scene.rows[1].color.a, scene.rows[1].text));
 		Assert.True(scene.ghost.activeSelf);
