@@ -81,7 +81,6 @@ public class cpu : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	bool b = true ;
 	// Game mode
 	if(!gameMode){
 	// Later checks override earlier ones. At score 250 the result is 0.5, and the score/400 term
@@ -160,7 +159,7 @@ public class cpu : MonoBehaviour {
 	ten_1_time=0f;						
 	}
 	// Another Mode Wave_1
-	if(ten_1_time>=ten_1_delay&!stop&(ten_1_mode==b)){ten_1+=ten_1down;
+	if(ten_1_time>=ten_1_delay&!stop&ten_1_mode){ten_1+=ten_1down;
 	if(ten_1>=3){ten_1down=-1;}
 	if(ten_1<=0){ten_1down=1;ten_1_delay=delay+Random.Range(delay_min,delay_max);
 	ten_1_mode=(Random.value > 0.5f);}
@@ -196,22 +195,22 @@ public class cpu : MonoBehaviour {
 				}
 	}
 	// Game Mode =============
-	if((reset==b)&cpuMove_delay>=0.5f){diver++;cpuMove_delay=0.0f;}
-	if((Input.GetButtonDown("up")==b)&(reset==b)){
+	if(reset&cpuMove_delay>=0.5f){diver++;cpuMove_delay=0.0f;}
+	if(Input.GetButtonDown("up")&reset){
 		if(!gameMode)
 			{gameMode=true;}
 		else{gameMode=false;}
 	}
-	if((Input.GetButtonDown("down")==b)&(reset==b)){
+	if(Input.GetButtonDown("down")&reset){
 		if(!gameMode)
 			{gameMode=true;}
 		else{gameMode=false;}
 	}
 	// Move  =================
-	if((Input.GetButtonDown("o")==b)& !stop & !diverFreez & (diverTake!=1) & (diverTake!=2)& !reset){diver++;}
+	if(Input.GetButtonDown("o")& !stop & !diverFreez & (diverTake!=1) & (diverTake!=2)& !reset){diver++;}
 	// Stepping left from inside a jump sequence cancels it. Position 6 or 13 minus 1 then lands on
 	// 5 or 12. Position 1 is the floor.
-	if((Input.GetButtonDown("left")==b)& !stop & !diverFreez & (diver!=2)& !reset){if(diverTake==1){diver_time=0f;diverTake = 0;diver=6;}
+	if(Input.GetButtonDown("left")& !stop & !diverFreez & (diver!=2)& !reset){if(diverTake==1){diver_time=0f;diverTake = 0;diver=6;}
 	if(diverTake==2){diver_time=0f;diverTake = 0;diver=13;}
 	diver--;if(diver==0){diver=1;	}
   }

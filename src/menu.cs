@@ -26,10 +26,9 @@ public class menu : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	bool b = true;
 	// Move Up and Down
-	if((Input.GetButtonDown("down")== b) && (!(menuPos==3))){menuPos++;}
-	if((Input.GetButtonDown("up")== b) && (!(menuPos==0))){menuPos--;}
+	if(Input.GetButtonDown("down") && (!(menuPos==3))){menuPos++;}
+	if(Input.GetButtonDown("up") && (!(menuPos==0))){menuPos--;}
 	// Change value or call
 	if(Input.GetButtonDown("o")){
 		switch(menuPos){
@@ -57,7 +56,7 @@ public class menu : MonoBehaviour {
 		}
 	}
 	// Change value
-	if((Input.GetButtonDown("left")==b) && (menuPos==0) & (cpu.overclock>1.005f)){cpu.overclock-=0.01f;}
-	if((Input.GetButtonDown("o")==b)    && (menuPos==0)){cpu.overclock+=0.01f;}
+	if(Input.GetButtonDown("left") && (menuPos==0) & (cpu.overclock>1.005f)){cpu.overclock-=0.01f;}
+	if(Input.GetButtonDown("o")    && (menuPos==0)){cpu.overclock+=0.01f;}
 	}
 }
